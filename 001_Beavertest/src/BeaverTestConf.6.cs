@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Forms;
+
+namespace Beaver.test
+{
+    public partial class BeaverTestConf : Form
+    {
+        // ======================= Park =======================
+        private void bntSetPark_Click(object sender, EventArgs e)
+        {
+            if (driver != null && driver.Connected)
+            {
+                driver.SetPark();
+            }
+            SetUIState();
+        }
+
+        // ======================= Calibrar shutter =======================
+        private void btnCalibrateShutter_Click(object sender, EventArgs e)
+        {
+            if (driver != null && driver.Connected)
+            {
+                driver.CommandString("dome autocalshutter", false);
+                // The label is set right after the command is sent, without waiting for a reply.
+                lblShutterStatus.Text = "Calibrating";
+            }
+            SetUIState();
+        }
+
+        // ======================= Status timer =======================
+        private void timerStatus_Tick(object sender, EventArgs e)
+        {
+            if (!IsConnected)
+            {
+                lblShutterStatus.Text = "Shutter status";
+                lblDomeStatus.Text = "Dome offline";
+                return;
+            }
+
+            // IsConnected alone is not relied on; the driver is rechecked before any device query.
+            if (driver != null && driver.Connected)
+            {
+                bool isRotator = driver.CommandBool("isRotatorRole", false);
+                // The dome label is set to online only for the rotator role and is never reset
+                // here while connected.
+                if (isRotator) lblDomeStatus.Text = "Dome online";
+                lblShutterStatus.Text = getShutterStatus();
+                bool isBeaver = driver.CommandBool("isBeaver3mp", false);
+                if (isBeaver) Refresh3MPTab();
+            }
+        }
+
+        // ======================= Shutter bridge =======================
+        private string SendToShutter(string command)
+        {
+            // A lost connection is only logged; the command is still sent afterwards.
+            if (!driver.CommandBool("isConnected"))
+                LogWrite("Se desconecto!");
+            if (driver.CommandBool("isRotatorRole") == true)
+                command = $"dome sendtoshutter \"{command}\"";
+            string response = driver.CommandString(command);
+            LogWrite(command + "-->" + response);
+            return response;
+        }
+    }
+}
