@@ -214,5 +214,15 @@ namespace Beaver.test
         {
             SendToShutter("lumi setspeedusfs 0 " + txt3MPSpeedCurrent.Text);
         }
+
+        private void btnSafetyOn_Click(object sender, EventArgs e)
+        {
+            SendToShutter("safetyoverride globalset 0");
+        }
+
+        private void btnNoSafety_Click(object sender, EventArgs e)
+        {
+            SendToShutter("safetyoverride globalset 1");
+        }
     }
 }

@@ -27,11 +27,19 @@ namespace Beaver.test
         static dynamic baseDriver;
         static Action<int, int> driverMessage;
         static SharedResources.SharedResources sharedResources;
+        static readonly ASCOM.Utilities.TraceLogger traceLogger = new ASCOM.Utilities.TraceLogger("", "BeaverTest") { Enabled = true };
+        private ASCOM.DriverAccess.Dome driver;
+        private int timerCount;
+        private int NewFirmwareSize;
 		#endregion
 
 		public BeaverTestConf(bool visible, SharedResources.SharedResources sharedResources, Action<int,int> driverMessage)
         { // constructor
-            MessageBox.Show("BeaverTestConf: Visible = " + visible);
+            InitializeComponent();
+            BeaverTestConf.sharedResources = sharedResources;
+            BeaverTestConf.driverMessage = driverMessage;
+            if (visible)
+                Show();
         }
     }
 }

@@ -63,5 +63,10 @@ namespace Beaver.test
             LogWrite(command + "-->" + response);
             return response;
         }
+
+        private void LogWrite(string message)
+        {
+            traceLogger.LogMessage("BeaverTestConf", message);
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace Beaver.test
 
         private void textCommand_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (e.KeyCode.ToString() == "Return")
+            if (e.KeyCode == Keys.Return)
             {
                 cmdSendCommand_Click(sender, e);
                 textCommand.Text = "";

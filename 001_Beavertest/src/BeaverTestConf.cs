@@ -36,6 +36,22 @@ namespace Beaver.test
             }
         }
 
+        private void buttonConnect_Click(object sender, EventArgs e)
+        {
+            if (driver == null)
+                driver = new ASCOM.DriverAccess.Dome("ASCOM.Beaver.Dome");
+            driver.Connected = !IsConnected;
+            SetUIState();
+        }
+
+        private void buttonSetup_Click(object sender, EventArgs e)
+        {
+            if (driver == null)
+                driver = new ASCOM.DriverAccess.Dome("ASCOM.Beaver.Dome");
+            driver.SetupDialog();
+            SetUIState();
+        }
+
         private bool IsConnected
         {
             get

@@ -23,7 +23,7 @@ namespace Beaver.test
                 Application.SetCompatibleTextRenderingDefault(false);
                 // Only an exact, case-sensitive first argument "top" keeps the window on top; no
                 // argument or any other value opens a normal window.
-                Application.Run(new FormStatus((args.Length > 0 && args[0] == "top")));
+                Application.Run(new BeaverTestConf(true, new SharedResources.SharedResources(), null) { TopMost = (args.Length > 0 && args[0] == "top") });
             }
             catch (Exception ex)
             {

@@ -1,0 +1,6 @@
+namespace Beaver.test
+{
+    class Scheduler
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SharedResources
+{
+    public class SharedResources
+    {
+    }
+}
