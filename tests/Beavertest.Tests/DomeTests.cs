@@ -13,7 +13,7 @@ namespace Beavertest.Tests
         public void StartOpensTheWindowOnTopOnlyWithTop()
         {
             var main = typeof(BeaverTestConf).Assembly.GetType("Beaver.test.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-            foreach (var (args, onTop) in new[] { (new[] { "top" }, true), (new string[0], false) })
+            foreach (var (args, onTop) in new[] { (new[] { "top" }, true), (new[] { "TOP" }, false), (new string[0], false) })
             {
                 BeaverTestConf shown = null;
                 bool topMost = !onTop;
@@ -62,14 +62,15 @@ namespace Beavertest.Tests
         {
             using (var window = Window.Connected())
             {
-                window.Ask("domerot sethome 90");
+                window.Ask("domerot sethome 90.5");
                 window.Click("btnHome");
-                Assert.Equal(90, window.Driver.Azimuth);
+                Assert.Equal(90.5, window.Driver.Azimuth);
                 window.Click("bntSetPark");
                 window.Click("btnRotate");
-                Assert.InRange(window.Driver.Azimuth, 0, 359);
+                // Rotate asks for a whole degree, so it always leaves 90.5.
+                Assert.Contains(window.Driver.Azimuth, Enumerable.Range(0, 360).Select(degree => (double)degree));
                 window.Click("bntPark");
-                Assert.Equal(90, window.Driver.Azimuth);
+                Assert.Equal(90.5, window.Driver.Azimuth);
 
                 window.Driver.SlewToAzimuth(357);
                 window.Click("bntMoveCW");
