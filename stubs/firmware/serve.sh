@@ -13,6 +13,9 @@ for model in beaver:1.3.0 beaver3mp:1.3.1; do
 done
 openssl req -x509 -newkey rsa:2048 -nodes -days 30 -subj /CN=firmware.example \
     -addext subjectAltName=DNS:firmware.example -keyout key.pem -out cert.pem 2>/dev/null
+# cert-sync files a certificate under its subject's hash, so replacing an older firmware.example
+# certificate deletes the new file as it removes the old one: the second run puts it back.
+cert-sync --user cert.pem >/dev/null
 cert-sync --user cert.pem >/dev/null
 grep -q ' firmware.example$' /etc/hosts || echo '127.0.0.1 firmware.example' >> /etc/hosts
 nohup openssl s_server -WWW -accept 127.0.0.1:443 -cert cert.pem -key key.pem >/dev/null 2>&1 &

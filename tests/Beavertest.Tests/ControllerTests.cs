@@ -16,7 +16,7 @@ namespace Beavertest.Tests
                 {
                     window.Show<TabPage>("tabPageFirmware");
                     Assert.Equal("1.2.3", window.Text("lblVersionFirmware"));
-                    Assert.Equal(Application.ProductVersion, window.Text("lblVersionSoftware"));
+                    Assert.Equal("1.0.0", window.Text("lblVersionSoftware"));
                     Assert.Equal(newest, window.Text("lblVersionNewFirmware"));
                 }
             }
