@@ -151,7 +151,7 @@ namespace Beaver.test
             if (driver != null && driver.Connected)
             {
                 driver.CommandString("dome abort", false);
-                lblShutterStatus.Text = "Calibrating";
+                lblShutterStatus.Text = getShutterStatus();
             }
 
             SetUIState();

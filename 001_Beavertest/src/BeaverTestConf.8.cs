@@ -16,7 +16,7 @@ namespace Beaver.test
             }
             if (driver != null)
                 if (driver.Connected)
-                    textLog.Text = textCommand.Text + ": " + driver.CommandString(textCommand.Text, false) + "\r\n";
+                    textLog.Text += textCommand.Text + ": " + driver.CommandString(textCommand.Text, false) + "\r\n";
             SetUIState();
         }
         #region handle things together
@@ -111,17 +111,24 @@ namespace Beaver.test
             }
             string ret = "";
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            using (var webResponse = ((HttpWebRequest)WebRequest.Create(url)).GetResponse())
-            using (var content = webResponse.GetResponseStream())
+            try
             {
-                if (content == null)
+                using (var webResponse = ((HttpWebRequest)WebRequest.Create(url)).GetResponse())
+                using (var content = webResponse.GetResponseStream())
                 {
-                    return null;
+                    if (content == null)
+                    {
+                        return null;
+                    }
+                    using (var reader = new StreamReader(content))
+                    {
+                        ret = reader.ReadToEnd();
+                    }
                 }
-                using (var reader = new StreamReader(content))
-                {
-                    ret = reader.ReadToEnd();
-                }
+            }
+            catch (WebException)
+            {
+                return null;
             }
             return ret;
         }

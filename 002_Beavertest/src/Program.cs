@@ -19,6 +19,8 @@ namespace Beaver.test
             try
             {
                 mutex = new Mutex(true, appName, out bool createdNew);
+                if (!createdNew)
+                    return;
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 // Only an exact, case-sensitive first argument "top" keeps the window on top; no

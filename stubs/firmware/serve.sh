@@ -18,6 +18,11 @@ openssl req -x509 -newkey rsa:2048 -nodes -days 30 -subj /CN=firmware.example \
 cert-sync --user cert.pem >/dev/null
 cert-sync --user cert.pem >/dev/null
 grep -q ' firmware.example$' /etc/hosts || echo '127.0.0.1 firmware.example' >> /etc/hosts
-nohup openssl s_server -WWW -accept 127.0.0.1:443 -cert cert.pem -key key.pem >/dev/null 2>&1 &
+nohup python3 -c 'import http.server, ssl
+server = http.server.HTTPServer(("127.0.0.1", 443), http.server.SimpleHTTPRequestHandler)
+context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+context.load_cert_chain("cert.pem", "key.pem")
+server.socket = context.wrap_socket(server.socket, server_side=True)
+server.serve_forever()' >/dev/null 2>&1 &
 nohup python3 -m http.server 80 --bind 127.0.0.1 >/dev/null 2>&1 &
 sleep 1

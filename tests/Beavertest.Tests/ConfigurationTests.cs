@@ -128,7 +128,7 @@ namespace Beavertest.Tests
                 window.Type("textCommand", "domerot gethome");
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(window.Get<TextBox>("textCommand"), new object[] { new KeyEventArgs(Keys.Return) });
-                Assert.Equal("domerot gethome: 0\r\n", window.Text("textLog"));
+                Assert.Equal("wifi getapssid: Beaver\r\ndomerot gethome: 0\r\n", window.Text("textLog"));
                 Assert.Equal("", window.Text("textCommand"));
 
                 Assert.Equal("Please insert command", window.Click("cmdSendCommand"));

@@ -20,6 +20,21 @@ namespace Beavertest.Tests
                     Assert.Equal(newest, window.Text("lblVersionNewFirmware"));
                 }
             }
+            // Without a current .dat the server answers 404, and the tab shows the error.
+            var dat = Path.Combine(Environment.GetEnvironmentVariable("FIRMWARE_DIR") ?? "/tmp/beaver-firmware", "beaver/current/beaver.dat");
+            File.Move(dat, dat + ".away");
+            try
+            {
+                using (var window = Window.Connected())
+                {
+                    window.Show<TabPage>("tabPageFirmware");
+                    Assert.Equal("Error", window.Text("lblVersionNewFirmware"));
+                }
+            }
+            finally
+            {
+                File.Move(dat + ".away", dat);
+            }
         }
 
         [Fact]

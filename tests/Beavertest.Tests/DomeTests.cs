@@ -12,7 +12,8 @@ namespace Beavertest.Tests
         [Fact]
         public void StartOpensTheWindowOnTopOnlyWithTop()
         {
-            var main = typeof(BeaverTestConf).Assembly.GetType("Beaver.test.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            var program = typeof(BeaverTestConf).Assembly.GetType("Beaver.test.Program");
+            var main = program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             foreach (var (args, onTop) in new[] { (new[] { "top" }, true), (new[] { "TOP" }, false), (new string[0], false) })
             {
                 BeaverTestConf shown = null;
@@ -23,6 +24,10 @@ namespace Beavertest.Tests
                     topMost = form.TopMost;
                     form.Close();
                 }, () => main.Invoke(null, new object[] { args }));
+                // The instance's mutex goes as its process would end.
+                var mutex = (System.Threading.Mutex)program.GetField("mutex", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                mutex.ReleaseMutex();
+                mutex.Dispose();
                 Assert.NotNull(shown);
                 Assert.Equal(onTop, topMost);
             }
@@ -105,7 +110,7 @@ namespace Beavertest.Tests
                 {
                     window.Get<Label>("lblShutterStatus").Text = "";
                     window.Click(button);
-                    Assert.Equal("Calibrating", window.Text("lblShutterStatus"));
+                    Assert.Equal(button == "btnStopAll" ? "Shutter Closed" : "Calibrating", window.Text("lblShutterStatus"));
                 }
                 // The controller keeps a failure message for a command that it does not know.
                 Assert.Equal("", window.Ask("seletek getfailuremsg"));
