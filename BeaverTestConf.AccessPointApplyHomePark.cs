@@ -47,7 +47,7 @@ namespace Beaver.test
 			SetUIState();
 		}
 
-		private void bntPark_Click(Object sender, EventArgs e)
+		private void btnPark_Click(Object sender, EventArgs e)
 		{
 			if(driver != null && driver.Connected)
 				driver.Park();

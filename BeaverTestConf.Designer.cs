@@ -42,20 +42,20 @@ namespace Beaver.test
             this.lblShutterStatus = NewLabel("Shutter offline");
 
             this.btnHome = NewButton("Home", this.btnHome_Click);
-            this.bntPark = NewButton("Park", this.bntPark_Click);
-            this.bntSetPark = NewButton("Set park", this.bntSetPark_Click);
+            this.btnPark = NewButton("Park", this.btnPark_Click);
+            this.btnSetPark = NewButton("Set park", this.btnSetPark_Click);
             this.btnRotate = NewButton("Rotate", this.btnRotate_Click);
-            this.bntMoveCW = NewButton("CW", this.bntMoveCW_Click);
-            this.bntMoveCCW = NewButton("CCW", this.bntMoveCCW_Click);
+            this.btnMoveCW = NewButton("CW", this.btnMoveCW_Click);
+            this.btnMoveCCW = NewButton("CCW", this.btnMoveCCW_Click);
             this.btnOpen = NewButton("Open", this.btnOpen_Click);
             this.btnClose = NewButton("Close", this.btnClose_Click);
             this.btnCalibrateShutter = NewButton("Calibrate shutter", this.btnCalibrateShutter_Click);
-            this.bntCalibrateRotation = NewButton("Calibrate rotation", this.bntCalibrateRotation_Click);
+            this.btnCalibrateRotation = NewButton("Calibrate rotation", this.btnCalibrateRotation_Click);
             this.btnMeasureHome = NewButton("Measure home", this.btnMeasureHome_Click);
             this.btnFindHome = NewButton("Find home", this.btnFindHome_Click);
             this.btnStopAll = NewButton("Stop all", this.btnStopAll_Click);
-            this.tabPageDome = NewPage("Dome", null, this.btnHome, this.bntPark, this.bntSetPark, this.btnRotate, this.bntMoveCW, this.bntMoveCCW,
-                this.btnOpen, this.btnClose, this.btnCalibrateShutter, this.bntCalibrateRotation, this.btnMeasureHome, this.btnFindHome, this.btnStopAll);
+            this.tabPageDome = NewPage("Dome", null, this.btnHome, this.btnPark, this.btnSetPark, this.btnRotate, this.btnMoveCW, this.btnMoveCCW,
+                this.btnOpen, this.btnClose, this.btnCalibrateShutter, this.btnCalibrateRotation, this.btnMeasureHome, this.btnFindHome, this.btnStopAll);
 
             this.chkSTAAct = new CheckBox { Text = "Active", AutoSize = true };
             this.chkSTAAct.CheckedChanged += this.chkSTAAct_CheckedChanged;
@@ -151,7 +151,7 @@ namespace Beaver.test
             this.txtCfwMaxSpeed = NewBox(null);
             this.btnApplyCfwMaxSpeed = NewButton("Set max speed", this.btnApplyCfwMaxSpeed_Click);
             this.txt3MPSpeedCurrent = NewBox(null);
-            this.button1 = NewButton("Set speed", this.button1_Click);
+            this.btnApply3MPSpeedCurrent = NewButton("Set speed", this.btnApply3MPSpeedCurrent_Click);
             this.btnSafetyOn = NewButton("Safety on", this.btnSafetyOn_Click);
             this.btnNoSafety = NewButton("No safety", this.btnNoSafety_Click);
             this.tabPage3MP = NewPage("3MP", null, NewLabel("Status"), this.lbl3MPStatusValue, NewLabel("Failure"), this.lbl3MPFailureValue,
@@ -160,7 +160,7 @@ namespace Beaver.test
                 NewLabel("Max speed"), this.lbl3MPSpeedMaxValue, NewLabel("Speed"), this.lbl3MPSpeedCurrentValue,
                 NewLabel("Reverse"), this.lbl3MPReverseValue, this.txtEncGoToPos, this.btnApplyEncGoToPos,
                 this.txtCfwMinSpeed, this.btnApplyCfwMinSpeed, this.txtCfwMaxSpeed, this.btnApplyCfwMaxSpeed,
-                this.txt3MPSpeedCurrent, this.button1, this.btnShutterCalibrate, this.btnLumiCalibrate,
+                this.txt3MPSpeedCurrent, this.btnApply3MPSpeedCurrent, this.btnShutterCalibrate, this.btnLumiCalibrate,
                 this.btnClearError, this.btnSafetyOn, this.btnNoSafety);
 
             this.tabControl = new TabControl { Dock = DockStyle.Fill };
@@ -215,8 +215,8 @@ namespace Beaver.test
         private TabControl tabControl;
         private TabPage tabPageDome, tabPageConfigure, tabPageConfigureAP, tabPageConfigureROT, tabPageMotorDetailsRot,
             tabPageMotorDetailsShutter, tabPageFirmware, tabPageCommand, tabPage3MP;
-        private Button btnHome, bntPark, bntSetPark, btnRotate, bntMoveCW, bntMoveCCW, btnOpen, btnClose,
-            btnCalibrateShutter, bntCalibrateRotation, btnMeasureHome, btnFindHome, btnStopAll;
+        private Button btnHome, btnPark, btnSetPark, btnRotate, btnMoveCW, btnMoveCCW, btnOpen, btnClose,
+            btnCalibrateShutter, btnCalibrateRotation, btnMeasureHome, btnFindHome, btnStopAll;
         private CheckBox chkSTAAct, chkAPActive;
         private RadioButton rdDHCP, rdStaticIP;
         private TextBox txBSSID, txBPass, txBIP, txBNetmask, txBGateway, txBPort, txtAPSSID, txShutterBIP, txShutterBPort;
@@ -233,6 +233,6 @@ namespace Beaver.test
             lbl3MPSpeedMinValue, lbl3MPSpeedMaxValue, lbl3MPSpeedCurrentValue, lbl3MPReverseValue;
         private TextBox txtEncGoToPos, txtCfwMinSpeed, txtCfwMaxSpeed, txt3MPSpeedCurrent;
         private Button btnApplyEncGoToPos, btnShutterCalibrate, btnLumiCalibrate, btnClearError, btnApplyCfwMinSpeed,
-            btnApplyCfwMaxSpeed, button1, btnSafetyOn, btnNoSafety;
+            btnApplyCfwMaxSpeed, btnApply3MPSpeedCurrent, btnSafetyOn, btnNoSafety;
     }
 }

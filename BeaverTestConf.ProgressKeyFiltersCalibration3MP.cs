@@ -210,7 +210,7 @@ namespace Beaver.test
             SendToShutter("shutter setmaxspeed " + txtCfwMaxSpeed.Text);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnApply3MPSpeedCurrent_Click(object sender, EventArgs e)
         {
             SendToShutter("lumi setspeedusfs 0 " + txt3MPSpeedCurrent.Text);
         }

@@ -67,7 +67,7 @@ namespace Beaver.test
             }
         }
 
-        private void bntMoveCW_Click(object sender, EventArgs e)
+        private void btnMoveCW_Click(object sender, EventArgs e)
         {
             // Clicks with no connected driver only refresh the UI state.
             if ((this.driver != null) && driver.Connected)
@@ -84,7 +84,7 @@ namespace Beaver.test
             this.SetUIState();
         }
 
-        private void bntMoveCCW_Click(object sender, EventArgs e)
+        private void btnMoveCCW_Click(object sender, EventArgs e)
         {
             if ((this.driver != null) && driver.Connected)
             {
@@ -100,7 +100,7 @@ namespace Beaver.test
 
         }
 
-        private void bntCalibrateRotation_Click(object sender, EventArgs e)
+        private void btnCalibrateRotation_Click(object sender, EventArgs e)
         {
             if ((this.driver != null) && driver.Connected)
             {

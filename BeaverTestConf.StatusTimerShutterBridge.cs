@@ -7,7 +7,7 @@ namespace Beaver.test
     public partial class BeaverTestConf : Form
     {
         // ======================= Park =======================
-        private void bntSetPark_Click(object sender, EventArgs e)
+        private void btnSetPark_Click(object sender, EventArgs e)
         {
             if (driver != null && driver.Connected)
             {

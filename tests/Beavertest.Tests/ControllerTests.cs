@@ -107,7 +107,7 @@ namespace Beavertest.Tests
                     window.Type("txtCfwMaxSpeed", "1800");
                     window.Click("btnApplyCfwMaxSpeed");
                     window.Type("txt3MPSpeedCurrent", "55");
-                    window.Click("button1");
+                    window.Click("btnApply3MPSpeedCurrent");
                     window.Click("btnShutterCalibrate");
                     window.Click("btnLumiCalibrate");
                     window.Ask("wrong command");

@@ -70,17 +70,17 @@ namespace Beavertest.Tests
                 window.Ask("domerot sethome 90.5");
                 window.Click("btnHome");
                 Assert.Equal(90.5, window.Driver.Azimuth);
-                window.Click("bntSetPark");
+                window.Click("btnSetPark");
                 window.Click("btnRotate");
                 // Rotate asks for a whole degree, so it always leaves 90.5.
                 Assert.Contains(window.Driver.Azimuth, Enumerable.Range(0, 360).Select(degree => (double)degree));
-                window.Click("bntPark");
+                window.Click("btnPark");
                 Assert.Equal(90.5, window.Driver.Azimuth);
 
                 window.Driver.SlewToAzimuth(357);
-                window.Click("bntMoveCW");
+                window.Click("btnMoveCW");
                 Assert.Equal(2, window.Driver.Azimuth);
-                window.Click("bntMoveCCW");
+                window.Click("btnMoveCCW");
                 Assert.Equal(357, window.Driver.Azimuth);
             }
         }
@@ -106,7 +106,7 @@ namespace Beavertest.Tests
         {
             using (var window = Window.Connected())
             {
-                foreach (var button in new[] { "btnCalibrateShutter", "bntCalibrateRotation", "btnMeasureHome", "btnFindHome", "btnStopAll" })
+                foreach (var button in new[] { "btnCalibrateShutter", "btnCalibrateRotation", "btnMeasureHome", "btnFindHome", "btnStopAll" })
                 {
                     window.Get<Label>("lblShutterStatus").Text = "";
                     window.Click(button);
