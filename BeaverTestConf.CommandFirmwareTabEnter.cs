@@ -152,7 +152,7 @@ namespace Beaver.test
                 lblVersionNewFirmware.Text = "Error";
                 NewFirmwareSize = -1;
             }
-        }//displayNewFirmwareInformation()
+        }
 
         private void cmdUpgrade_Click(object sender, System.EventArgs e)
         {

@@ -1,6 +1,5 @@
 #pragma warning disable
 using System;
-using System.Timers;
 using System.Windows.Forms;
 
 namespace Beaver.test
@@ -34,7 +33,7 @@ namespace Beaver.test
 		#endregion
 
 		public BeaverTestConf(bool visible, SharedResources.SharedResources sharedResources, Action<int,int> driverMessage)
-        { // constructor
+        {
             InitializeComponent();
             BeaverTestConf.sharedResources = sharedResources;
             BeaverTestConf.driverMessage = driverMessage;

@@ -1,4 +1,3 @@
-using ASCOM.DeviceInterface;
 using System;
 using System.Windows.Forms;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using ASCOM.Utilities;
-using ASCOM.DeviceInterface;
 
-namespace  Beaver.test
+namespace Beaver.test
 {
 
     public partial class BeaverTestConf : Form {

@@ -7,7 +7,7 @@ namespace Beaver.test
     {
         private void cmdGetSTAConfig_Click(object sender, EventArgs e)
         {
-            if (driver != null) // configuration wird nur abgerufen, wenn eine Verbindung besteht bzw. eine Konnektion vorliegt
+            if (driver != null) // The configuration is read only from a connected driver.
             {
                 if (driver.Connected)
                 {
