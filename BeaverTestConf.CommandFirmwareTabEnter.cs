@@ -67,19 +67,19 @@ namespace Beaver.test
             {
                 if (this.driver.Connected)
                 {
-                    string temp = this.driver.CommandString("seletek version", false);
-                    if (temp == null)
+                    string version = this.driver.CommandString("seletek version", false);
+                    if (version == null)
                     {
-                        temp = "";
+                        version = "";
                     }
-                    if (temp.Length < 3)
+                    if (version.Length < 3)
                     {
                         lblVersionFirmware.Text = "Error!";
                     }
                     else
                     {
-                        int startpoint = temp.Length - 3;
-                        this.lblVersionFirmware.Text = temp.Substring(startpoint, 1) + "." + temp.Substring(startpoint + 1, 1) + "." + temp.Substring(startpoint + 2, 1);
+                        int startpoint = version.Length - 3;
+                        this.lblVersionFirmware.Text = version.Substring(startpoint, 1) + "." + version.Substring(startpoint + 1, 1) + "." + version.Substring(startpoint + 2, 1);
                     }
                     this.lblVersionSoftware.Text = Application.ProductVersion;
                     displayNewFirmwareInformation();
@@ -113,7 +113,7 @@ namespace Beaver.test
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             try
             {
-                using (var webResponse = ((HttpWebRequest)WebRequest.Create(url)).GetResponse())
+                using (var webResponse = WebRequest.Create(url).GetResponse())
                 using (var content = webResponse.GetResponseStream())
                 {
                     if (content == null)
@@ -135,8 +135,8 @@ namespace Beaver.test
 
         private void displayNewFirmwareInformation()
         {
-            string temp = getbeaverdat();
-            if (temp == null)
+            string dat = getbeaverdat();
+            if (dat == null)
             {
                 lblVersionNewFirmware.Text = "Error";
                 NewFirmwareSize = -1;
@@ -144,8 +144,8 @@ namespace Beaver.test
             }
             try
             {
-                lblVersionNewFirmware.Text = temp.Substring(temp.IndexOf("version:") + 8, temp.IndexOf("\n", temp.IndexOf("version:")) - (temp.IndexOf("version:") + 8));
-                NewFirmwareSize = Convert.ToInt32(temp.Substring(temp.IndexOf("size:") + 5, temp.IndexOf("\n", temp.IndexOf("size:")) - (temp.IndexOf("size:") + 5)));
+                lblVersionNewFirmware.Text = dat.Substring(dat.IndexOf("version:") + 8, dat.IndexOf("\n", dat.IndexOf("version:")) - (dat.IndexOf("version:") + 8));
+                NewFirmwareSize = Convert.ToInt32(dat.Substring(dat.IndexOf("size:") + 5, dat.IndexOf("\n", dat.IndexOf("size:")) - (dat.IndexOf("size:") + 5)));
             }
             catch (Exception)
             {

@@ -13,14 +13,9 @@ namespace Beaver.test
         {
             if (driver != null && driver.Connected)
             {
-                int percent = 0;
-                int progress = 0;
                 // The reply is expected to be a plain integer count; anything else leaves progress
                 // at 0, which ends polling.
-                string cpt = driver.CommandString("seletek fwupdateinprogress", false);
-
-                if (int.TryParse(cpt, out percent))
-                    progress = Convert.ToInt32(cpt);
+                int.TryParse(driver.CommandString("seletek fwupdateinprogress", false), out int progress);
 
                 // Both 0 and a value equal to NewFirmwareSize fall through to the finish branch,
                 // so a completed update and an idle device are treated the same.

@@ -69,7 +69,7 @@ namespace Beaver.test
         private void btnMoveCW_Click(object sender, EventArgs e)
         {
             // Clicks with no connected driver only refresh the UI state.
-            if ((this.driver != null) && driver.Connected)
+            if (this.driver != null && driver.Connected)
             {
                 double azimuth = driver.Azimuth;
                 azimuth += 5.0;
@@ -85,7 +85,7 @@ namespace Beaver.test
 
         private void btnMoveCCW_Click(object sender, EventArgs e)
         {
-            if ((this.driver != null) && driver.Connected)
+            if (this.driver != null && driver.Connected)
             {
                 double azimuth = driver.Azimuth;
                 azimuth -= 5.0;
@@ -101,7 +101,7 @@ namespace Beaver.test
 
         private void btnCalibrateRotation_Click(object sender, EventArgs e)
         {
-            if ((this.driver != null) && driver.Connected)
+            if (this.driver != null && driver.Connected)
             {
                 // The trailing false passes the string to the driver as it stands, not in raw
                 // form.

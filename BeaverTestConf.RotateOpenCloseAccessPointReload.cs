@@ -6,14 +6,13 @@ namespace Beaver.test
     {
         private void btnRotate_Click(object sender, EventArgs e)
         {
-            Random random = new Random();
             if (driver != null)
             {
                 if (driver.Connected)
                 {
                     // Random.Next(360) returns 0 to 359, so a full turn is never requested and 0
                     // stands for north's position.
-                    driver.SlewToAzimuth(random.Next(360));
+                    driver.SlewToAzimuth(new Random().Next(360));
                 }
             }
             // Runs even when no connected driver exists, so the controls always reflect the

@@ -13,9 +13,9 @@ namespace Beaver.test
         {
             // With no driver or no connection, the fields keep their values and only the UI state
             // is refreshed.
-            if ((driver != null))
+            if (driver != null)
             {
-                if ((driver.Connected))
+                if (driver.Connected)
                 {
                     txShutterBIP.Text = driver.CommandString("dome getshutterip", false);
                     txShutterBPort.Text = driver.CommandString("dome getshutterport", false);
@@ -27,7 +27,7 @@ namespace Beaver.test
 
         private void cmdApplyShutterConfig_Click(object sender, EventArgs e)
         {
-            if (ValidaIP(txShutterBIP.Text) == false)
+            if (!ValidaIP(txShutterBIP.Text))
             {
                 MessageBox.Show(this, "Ip address not valid, please check (###.###.###.###).", "Format error");
                 // Keeps the form open after a failed check, in case this handler runs from a
@@ -35,9 +35,9 @@ namespace Beaver.test
                 DialogResult = DialogResult.None;
                 return;
             }
-            if ((driver != null))
+            if (driver != null)
             {
-                if ((driver.Connected))
+                if (driver.Connected)
                 {
                     // The port text is sent unchecked; only the address is validated above.
                     driver.CommandString("dome setshutterip " + txShutterBIP.Text, false);
@@ -87,8 +87,7 @@ namespace Beaver.test
             {
                 // ShutterStatus is read only when the device reports the rotator role; otherwise
                 // no status is queried and the shutter is reported as wired directly.
-                ShutterState state = (ShutterState)driver.ShutterStatus;
-                switch (state)
+                switch (driver.ShutterStatus)
                 {
                     case ShutterState.shutterOpen:
                         return "Shutter Open";

@@ -40,13 +40,11 @@ namespace Beaver.test
             // IsConnected alone is not relied on; the driver is rechecked before any device query.
             if (driver != null && driver.Connected)
             {
-                bool isRotator = driver.CommandBool("isRotatorRole", false);
                 // The dome label is set to online only for the rotator role and is never reset
                 // here while connected.
-                if (isRotator) lblDomeStatus.Text = "Dome online";
+                if (driver.CommandBool("isRotatorRole", false)) lblDomeStatus.Text = "Dome online";
                 lblShutterStatus.Text = getShutterStatus();
-                bool isBeaver = driver.CommandBool("isBeaver3mp", false);
-                if (isBeaver) Refresh3MPTab();
+                if (driver.CommandBool("isBeaver3mp", false)) Refresh3MPTab();
             }
         }
 
@@ -56,7 +54,7 @@ namespace Beaver.test
             // A lost connection is only logged; the command is still sent afterwards.
             if (!driver.CommandBool("isConnected"))
                 LogWrite("Se desconecto!");
-            if (driver.CommandBool("isRotatorRole") == true)
+            if (driver.CommandBool("isRotatorRole"))
                 command = $"dome sendtoshutter \"{command}\"";
             string response = driver.CommandString(command);
             LogWrite(command + "-->" + response);

@@ -13,7 +13,7 @@ namespace Beaver.test
                 {
                     // Only an exact "0" reply counts as started; any other reply shows the warning
                     // and leaves the progress timer off.
-                    if ((driver.CommandString("seletek httpotaupdate", false)) == "0")
+                    if (driver.CommandString("seletek httpotaupdate", false) == "0")
                     {
                         timerProgressBar.Enabled = true;
                     }
@@ -34,12 +34,12 @@ namespace Beaver.test
                 if (driver.Connected)
                 {
                     // Replies go into the fields unparsed, one query each.
-                    txtStepsPerDegree.Text = (driver.CommandString("domerot getstepsperdegree", false));
-                    txtAccelerationRot.Text = (driver.CommandString("domerot getacceleration", false));
-                    txtMaxSpeedRot.Text = (driver.CommandString("domerot getmaxspeed", false));
-                    txtMinSpeedRot.Text = (driver.CommandString("domerot getminspeed", false));
-                    txtHomeSensorPos.Text = (driver.CommandString("domerot gethome", false));
-                    txtHomeSensorSize.Text = (driver.CommandString("domerot gethomesenssizedeg", false));
+                    txtStepsPerDegree.Text = driver.CommandString("domerot getstepsperdegree", false);
+                    txtAccelerationRot.Text = driver.CommandString("domerot getacceleration", false);
+                    txtMaxSpeedRot.Text = driver.CommandString("domerot getmaxspeed", false);
+                    txtMinSpeedRot.Text = driver.CommandString("domerot getminspeed", false);
+                    txtHomeSensorPos.Text = driver.CommandString("domerot gethome", false);
+                    txtHomeSensorSize.Text = driver.CommandString("domerot gethomesenssizedeg", false);
                 }
             }
             SetUIState();

@@ -60,7 +60,7 @@ namespace Beaver.test
                 {
                     // Reading Connected on the driver can throw; any exception is reported as not
                     // connected instead of escaping into the UI refresh.
-                    if (((driver == null) || (driver.Connected == false)))
+                    if (driver == null || !driver.Connected)
                     {
                         return false;
 
